@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class sctBee : MonoBehaviour
+{
+    public GameObject pgobBee;
+
+    public Material pmatLaser;
+
+    public int pintCount;
+
+    private GameObject pgobObject;
+
+    public sctBee()
+    {
+    }
+    public virtual void Start()
+    {
+        int intBee;
+        string strNumber;
+        intBee = default(int);
+        strNumber = null;
+        for (intBee = 0; intBee < pintCount; intBee++)
+        {
+            GameObject gobBee = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)pgobBee, new Vector3(UnityEngine.Random.Range(-256f, 256f), UnityEngine.Random.Range(2f, 320f), UnityEngine.Random.Range(-256f, 256f)), Quaternion.identity);
+
+            // Prefixing "00" and keeping the last three characters zero-pads the index, e.g. 7
+            // gives "007" and 42 gives "042", so names run "Bee0000", "Bee0042"; sctBeeInstance
+            // reads these three digits back at positions 4 to 6.
+            strNumber = (string)RuntimeServices.op_Addition("00", (System.Object)intBee);
+            ((UnityEngine.Object)gobBee).name = (string)RuntimeServices.op_Addition("Bee0", strNumber.Substring(Extensions.get_length(strNumber) - 3));
+            if ((UnityEngine.Object)(sctBeeInstance)gobBee.GetComponent(typeof(sctBeeInstance)) == (UnityEngine.Object)null)
+            {
+                gobBee.AddComponent("sctBeeInstance");
+            }
+            sctBeeInstance sctInstance = null;
+            sctInstance = (sctBeeInstance)gobBee.GetComponent("sctBeeInstance");
+            sctInstance.pmatLaser = this.pmatLaser;
+        }
+        // The swarm adds its size to the shared nuisance count once; each bee removes itself from
+        // it when it dies.
+        sctFight.sintNuisanceCount += this.pintCount;
+        // Only the spawner component is destroyed, after its single use; the GameObject it sits on
+        // stays.
+        UnityEngine.Object.Destroy((UnityEngine.Object)this);
+    }
+}

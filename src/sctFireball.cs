@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class sctFireball : MonoBehaviour
+{
+
+    public float pfltFireballSpeedAdd;
+
+    private float pfltFireballSpeed;
+
+    private float pfltRotateSpeed;
+
+    /// <summary>
+    /// Seconds of homing; after that the fireball falls freely for 5 more seconds and is then
+    /// removed.
+    /// </summary>
+    private float pfltFlightTime;
+
+    public sctFireball()
+    {
+        this.pfltFireballSpeed = 6.6f;
+        this.pfltRotateSpeed = 20f;
+        this.pfltFlightTime = 10f;
+    }
+    public virtual void OnCollisionEnter()
+    {
+        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+    }
+    public void Update()
+    {
+        Vector3 vecFlier = sctFly.svecXYZ;
+        this.pfltFlightTime -= Time.deltaTime;
+        if (!(this.pfltFlightTime >= 0))
+        {
+            // The change to physics happens only once, while the body is still kinematic.
+            if (((UnityEngine.Component)this).rigidbody.isKinematic)
+            {
+                ((UnityEngine.Component)this).rigidbody.isKinematic = false;
+                ((UnityEngine.Component)this).rigidbody.velocity = Vector3.forward * (this.pfltFireballSpeed + this.pfltFireballSpeedAdd) * Time.deltaTime;
+            }
+            if (!(this.pfltFlightTime >= -5f))
+            {
+                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+            }
+        }
+        else
+        {
+            // Homing speed rises by 1 per second, from 6.6 plus the added speed.
+            this.pfltFireballSpeed += Time.deltaTime;
+            ((UnityEngine.Component)this).transform.LookAt(vecFlier);
+            ((UnityEngine.Component)this).transform.position = Vector3.MoveTowards(((UnityEngine.Component)this).transform.position, vecFlier, (this.pfltFireballSpeed + this.pfltFireballSpeedAdd) * Time.deltaTime);
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class sctSphere : MonoBehaviour
+{
+
+    public GameObject pgobFireball;
+
+    public int pintSphereCount;
+
+    public AudioClip pclpExplode;
+
+    public GameObject pgobSmokeTrail;
+
+    public GameObject pgobSmallFlames;
+
+    public GameObject pgobSmallExplosion;
+
+    public sctSphere()
+    {
+    }
+    public virtual void Start()
+    {
+        int intSphere;
+        intSphere = default(int);
+        for (intSphere = 0; intSphere < this.pintSphereCount; intSphere++)
+        {
+            // Spheres start at x = z = 0 between 1000 and 10000 high, kinematic until their
+            // instance script releases them.
+            GameObject gobSphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+            gobSphere.transform.position = new Vector3((float)0, UnityEngine.Random.Range(1000f, 10000f), (float)0);
+            ((UnityEngine.Object)gobSphere).name = "Sphere";
+            gobSphere.transform.localScale = new Vector3(2f, 2f, 2f);
+            string strTexture = "Texture/tex";
+            // Range(0, 6) gives 0 to 5, so each of the six textures can be chosen.
+            int intColour = UnityEngine.Random.Range(0, 6);
+            switch (intColour)
+            {
+                case 0:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "B");
+                    break;
+                case 1:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "C");
+                    break;
+                case 2:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "G");
+                    break;
+                case 3:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "GD");
+                    break;
+                case 4:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "R");
+                    break;
+                case 5:
+                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "Y");
+                    break;
+            }
+            gobSphere.renderer.material.mainTexture = (Texture)Resources.Load(strTexture);
+            // Each component is added only if it is absent, so a prefab that already has one keeps
+            // its own settings.
+            if ((UnityEngine.Object)(CharacterController)gobSphere.GetComponent(typeof(CharacterController)) == (UnityEngine.Object)null)
+            {
+                gobSphere.AddComponent(typeof(CharacterController));
+            }
+            if ((UnityEngine.Object)(AudioSource)gobSphere.GetComponent(typeof(AudioSource)) == (UnityEngine.Object)null)
+            {
+                gobSphere.AddComponent(typeof(AudioSource));
+            }
+            if ((UnityEngine.Object)(Rigidbody)gobSphere.GetComponent(typeof(Rigidbody)) == (UnityEngine.Object)null)
+            {
+                gobSphere.AddComponent(typeof(Rigidbody));
+                gobSphere.rigidbody.useGravity = true;
+                // Gravity is on but the body is kinematic, so the sphere stays in the air until
+                // that is cleared.
+                gobSphere.rigidbody.isKinematic = true;
+            }
+            if ((UnityEngine.Object)(SphereCollider)gobSphere.GetComponent(typeof(SphereCollider)) == (UnityEngine.Object)null)
+            {
+                gobSphere.AddComponent(typeof(SphereCollider));
+            }
+            // The bees find spheres by the exact name "Sphere" set above.
+            if ((UnityEngine.Object)gobSphere.GetComponent("sctSphereInstance") == (UnityEngine.Object)null)
+            {
+                gobSphere.AddComponent("sctSphereInstance");
+            }
+            AudioSource ausSphere = (AudioSource)gobSphere.GetComponent(typeof(AudioSource));
+            ausSphere.rolloffMode = AudioRolloffMode.Linear;
+            ausSphere.clip = this.pclpExplode;
+            ausSphere.volume = 4f;
+            ausSphere.dopplerLevel = (float)0;
+            sctSphereInstance sctInstance = null;
+            sctInstance = (sctSphereInstance)gobSphere.GetComponent("sctSphereInstance");
+            sctInstance.pgobFireball = this.pgobFireball;
+            sctInstance.pgobSmokeTrail = this.pgobSmokeTrail;
+            sctInstance.pgobSmallFlames = this.pgobSmallFlames;
+            sctInstance.pgobSmallExplosion = this.pgobSmallExplosion;
+        }
+        // Adds to the shared enemy count once; the spawner then removes itself and leaves its
+        // GameObject in place.
+        sctFight.sintEnemyCount += this.pintSphereCount;
+        UnityEngine.Object.Destroy((UnityEngine.Object)this);
+    }
+}
