@@ -170,6 +170,11 @@ public class sctBeeInstance : MonoBehaviour
     /// </summary>
     public virtual void Collided(Collision collision)
     {
+        // A dead bee is past harm: a lasting contact would count its death again.
+        if (((UnityEngine.Object)this).name == "Dead bee")
+        {
+            return;
+        }
         string strName = ((UnityEngine.Object)collision.gameObject).name.Substring(0, 4);
         if (strName == "Flie")
         {
