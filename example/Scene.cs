@@ -81,7 +81,9 @@ public static class Scene
     public static GameObject BeePrefab()
     {
         GameObject gob = Host.Prefab("Bee");
-        ((Animation)gob.AddComponent(typeof(Animation))).clip = new AnimationClip { length = 1 };
+        Animation aniBee = (Animation)gob.AddComponent(typeof(Animation));
+        aniBee.clip = new AnimationClip { length = 1 };
+        aniBee.AddClip(new AnimationClip { length = 0.5f }, "Sting");
         gob.AddComponent(typeof(SphereCollider));
         ((Rigidbody)gob.AddComponent(typeof(Rigidbody))).useGravity = false;
         return gob;

@@ -151,7 +151,7 @@ public class sctBeeInstance : MonoBehaviour
         }
         if (str2 != string.Empty)
         {
-            fltLength = ((UnityEngine.Component)this).animation.clip.length;
+            fltLength = ((UnityEngine.Component)this).animation.GetClip(str1).length;
             // Clips longer than 10 seconds are treated as 2 seconds, so the follow-up animation is
             // not held back for long.
             if (fltLength > 10f)
@@ -270,7 +270,11 @@ public class sctBeeInstance : MonoBehaviour
     }
     public virtual void Flared()
     {
-        this.pintBehavior = 10;
+        // As in Collided, a dead bee is past harm.
+        if (((UnityEngine.Object)this).name != "Dead bee")
+        {
+            this.pintBehavior = 10;
+        }
     }
     public virtual void SphereNearby()
     {
@@ -383,13 +387,13 @@ public class sctBeeInstance : MonoBehaviour
                     vecPosition.y = vecPosition.y + this.pfltSpeed * Time.deltaTime;
                     ((UnityEngine.Component)this).transform.position = vecPosition;
                 }
-                // Heavy hive damage ends the chase; light damage sends the bee to guard and widens
-                // its find and lose ranges by 16 each time.
+                // Heavy hive damage ends the chase; light damage sends a bee that was wandering to
+                // guard and widens its find and lose ranges by 16, while a guard keeps chasing.
                 if (sctHive.sintLifetime > 5)
                 {
                     this.pintBehavior = 4;
                 }
-                else if (sctHive.sintLifetime > 0)
+                else if (sctHive.sintLifetime > 0 && this.pintBehaviorReturn != 3)
                 {
                     this.pintBehavior = 3;
                     this.pfltFindDistance += 16f;

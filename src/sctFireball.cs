@@ -37,7 +37,7 @@ public class sctFireball : MonoBehaviour
             if (((UnityEngine.Component)this).rigidbody.isKinematic)
             {
                 ((UnityEngine.Component)this).rigidbody.isKinematic = false;
-                ((UnityEngine.Component)this).rigidbody.velocity = Vector3.forward * (this.pfltFireballSpeed + this.pfltFireballSpeedAdd) * Time.deltaTime;
+                ((UnityEngine.Component)this).rigidbody.velocity = ((UnityEngine.Component)this).transform.forward * (this.pfltFireballSpeed + this.pfltFireballSpeedAdd);
             }
             if (!(this.pfltFlightTime >= -5f))
             {

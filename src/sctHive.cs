@@ -149,8 +149,8 @@ public class sctHive : MonoBehaviour
     public virtual void OnCollisionEnter(Collision collision)
     {
         string strName = ((UnityEngine.Object)collision.gameObject).name.Substring(0, 4);
-        // While the countdown is above zero, contacts are ignored.
-        if (!(this.pfltDirectTime <= 0))
+        // While the countdown is above zero, contacts other than the terrain are ignored.
+        if (!(this.pfltDirectTime <= 0) && strName != "Terr")
         {
             return;
         }

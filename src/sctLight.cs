@@ -11,6 +11,7 @@ public class sctLight : MonoBehaviour
 
 	// Lighting settings.
 	LightShadows pllsLightShadows;
+	LightShadows pllsLightShadowsDefault;
 	bool pbooNoShadow;
 	int pintShadowQualify;
 
@@ -42,6 +43,7 @@ public class sctLight : MonoBehaviour
 			pbooNoShadow = true;
 		else {
 			// We'll see if the shadows can be applied later.
+			pllsLightShadowsDefault = light.shadows;
 			light.shadows = LightShadows.None;
 			// 2 means full shadow quality still allowed; frame-rate checks only ever lower it to 1
 			// or 0.
@@ -143,6 +145,9 @@ public class sctLight : MonoBehaviour
 						light.shadows = LightShadows.Hard;
 					}
 				}
+				// At 60 fps or more the shadows set at the start stay, unless a lower rate stepped them down.
+				else if (pintShadowQualify > 1)
+					light.shadows = pllsLightShadowsDefault;
 			}
 		}
 	}

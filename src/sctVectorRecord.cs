@@ -52,6 +52,8 @@ public class sctVectorRecord : MonoBehaviour
 			
 			try {
 				ioWriter.Write( strOut );
+				// Array clears only once written, so a failed save keeps the points for the next one.
+				paryOut = new UnityScript.Lang.Array();
 			} catch ( System.Exception e ) {
 				print( "We tried to write a file to the default folder as " + pstrFilename 
 			              + " but failed." );
@@ -61,8 +63,6 @@ public class sctVectorRecord : MonoBehaviour
 			if ( ioWriter != null )
 				ioWriter.Close();
 			ioWriter = null;
-			// Array clears only after a non-empty save attempt, so a later recording starts fresh.
-			paryOut = new UnityScript.Lang.Array();
 		}
 		else
 			print( "Array is empty." );

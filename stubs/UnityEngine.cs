@@ -506,6 +506,10 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public WrapMode wrapMode;
+        private readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+
+        public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
+        public AnimationClip GetClip(string name) => clips.TryGetValue(name, out AnimationClip clip) ? clip : null;
 
         public void Play(string animation) { }
         public void Play(string animation, PlayMode mode) { }

@@ -66,6 +66,11 @@ public class BeeTests : SceneTest
         sctHive.sintLifetime = 1;
         Host.Frame(0.02f);
         Assert.Equal(3, Field<int>(Script(gobBee), "pintBehavior"));
+        // A guard that finds the craft chases it, its ranges as they were.
+        gobFlier.transform.position = gobBee.transform.position + new Vector3(10, 0, 0);
+        Run(1);
+        Assert.Equal(2, Field<int>(Script(gobBee), "pintBehavior"));
+        Assert.Equal(48f, Field<float>(Script(gobBee), "pfltFindDistance"));
     }
 
     [Fact]
@@ -98,6 +103,9 @@ public class BeeTests : SceneTest
             Assert.True(gobDead.rigidbody.useGravity);
         }
         Assert.True(bees[1].transform.position.y < fltHeight - 2);
+        bees[0].transform.SendMessage("Flared", null, SendMessageOptions.DontRequireReceiver);
+        Host.Frame(0.02f);
+        Assert.Equal(1, sctFight.sintNuisanceCount);
     }
 
     [Fact]

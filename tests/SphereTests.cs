@@ -59,6 +59,7 @@ public class SphereTests : SceneTest
         Assert.Equal(12f, gobFireball.transform.position.y, 3);
         Run(0.2f);
         Assert.False(gobFireball.rigidbody.isKinematic);
+        Assert.InRange(gobFireball.rigidbody.velocity.z, -17f, -16f);
         Run(2);
         Assert.True(gobFireball.transform.position.y < 0);
         Run(2.8f);
