@@ -25,14 +25,14 @@ public class sctBee : MonoBehaviour
         strNumber = null;
         for (intBee = 0; intBee < pintCount; intBee++)
         {
-            GameObject gobBee = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)pgobBee, new Vector3(UnityEngine.Random.Range(-256f, 256f), UnityEngine.Random.Range(2f, 320f), UnityEngine.Random.Range(-256f, 256f)), Quaternion.identity);
+            GameObject gobBee = (GameObject)UnityEngine.Object.Instantiate(pgobBee, new Vector3(UnityEngine.Random.Range(-256f, 256f), UnityEngine.Random.Range(2f, 320f), UnityEngine.Random.Range(-256f, 256f)), Quaternion.identity);
 
             // Prefixing "00" and keeping the last three characters zero-pads the index, e.g. 7
             // gives "007" and 42 gives "042", so names run "Bee0000", "Bee0042"; sctBeeInstance
             // reads these three digits back at positions 4 to 6.
             strNumber = (string)RuntimeServices.op_Addition("00", (System.Object)intBee);
-            ((UnityEngine.Object)gobBee).name = (string)RuntimeServices.op_Addition("Bee0", strNumber.Substring(Extensions.get_length(strNumber) - 3));
-            if ((UnityEngine.Object)(sctBeeInstance)gobBee.GetComponent(typeof(sctBeeInstance)) == (UnityEngine.Object)null)
+            gobBee.name = (string)RuntimeServices.op_Addition("Bee0", strNumber.Substring(Extensions.get_length(strNumber) - 3));
+            if (gobBee.GetComponent(typeof(sctBeeInstance)) == null)
             {
                 gobBee.AddComponent("sctBeeInstance");
             }
@@ -45,6 +45,6 @@ public class sctBee : MonoBehaviour
         sctFight.sintNuisanceCount += this.pintCount;
         // Only the spawner component is destroyed, after its single use; the GameObject it sits on
         // stays.
-        UnityEngine.Object.Destroy((UnityEngine.Object)this);
+        UnityEngine.Object.Destroy(this);
     }
 }

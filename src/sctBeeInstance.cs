@@ -73,9 +73,9 @@ public class sctBeeInstance : MonoBehaviour
         {
             // Digits sit at positions 4 to 6 of the name given by sctBee, e.g. "Bee0042" yields
             // "0", "4", "2" and an ID of 42.
-            strHundreds = ((UnityEngine.Object)this).name.Substring(4, 1);
-            strTens = ((UnityEngine.Object)this).name.Substring(5, 1);
-            strUnits = ((UnityEngine.Object)this).name.Substring(6, 1);
+            strHundreds = this.name.Substring(4, 1);
+            strTens = this.name.Substring(5, 1);
+            strUnits = this.name.Substring(6, 1);
             if (strHundreds == "0")
             {
                 if (strTens == "0")
@@ -101,7 +101,7 @@ public class sctBeeInstance : MonoBehaviour
             {
                 sctFight.sintNuisanceCount--;
             }
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+            UnityEngine.Object.Destroy(this.gameObject);
         }
         // The hive position is cached so behaviour 5 can notice when the hive announces a new
         // position.
@@ -110,8 +110,8 @@ public class sctBeeInstance : MonoBehaviour
         // Quarter turn in radians; used as the Slerp rate in TurnTowardTarget.
         this.pfltRotateSpeed = 1.5707964f;
         // The line is later drawn as a vertical beam when the bee is called away in behaviour 20.
-        this.lineRenderer = (LineRenderer)((UnityEngine.Component)this).gameObject.AddComponent(typeof(LineRenderer));
-        ((UnityEngine.Renderer)this.lineRenderer).material = this.pmatLaser;
+        this.lineRenderer = (LineRenderer)this.gameObject.AddComponent(typeof(LineRenderer));
+        this.lineRenderer.material = this.pmatLaser;
         this.lineRenderer.SetWidth(0.25f, 0.25f);
         this.lineRenderer.SetVertexCount(this.lengthOfLineRenderer);
         this.lineRenderer.useWorldSpace = true;
@@ -130,28 +130,28 @@ public class sctBeeInstance : MonoBehaviour
         {
             this.pstrAnimation = str1;
         }
-        ((UnityEngine.Component)this).animation.Play(str1, PlayMode.StopAll);
+        this.animation.Play(str1, PlayMode.StopAll);
         switch (intWrap)
         {
             case 0:
-                ((UnityEngine.Component)this).animation.wrapMode = WrapMode.Loop;
+                this.animation.wrapMode = WrapMode.Loop;
                 break;
             case 1:
-                ((UnityEngine.Component)this).animation.wrapMode = WrapMode.Once;
+                this.animation.wrapMode = WrapMode.Once;
                 break;
             case 2:
-                ((UnityEngine.Component)this).animation.wrapMode = WrapMode.PingPong;
+                this.animation.wrapMode = WrapMode.PingPong;
                 break;
             case 3:
-                ((UnityEngine.Component)this).animation.wrapMode = WrapMode.Default;
+                this.animation.wrapMode = WrapMode.Default;
                 break;
             case 4:
-                ((UnityEngine.Component)this).animation.wrapMode = WrapMode.ClampForever;
+                this.animation.wrapMode = WrapMode.ClampForever;
                 break;
         }
         if (str2 != string.Empty)
         {
-            fltLength = ((UnityEngine.Component)this).animation.GetClip(str1).length;
+            fltLength = this.animation.GetClip(str1).length;
             // Clips longer than 10 seconds are treated as 2 seconds, so the follow-up animation is
             // not held back for long.
             if (fltLength > 10f)
@@ -160,8 +160,8 @@ public class sctBeeInstance : MonoBehaviour
             }
             yield return new WaitForSeconds(fltLength);
             this.pstrAnimation = str2;
-            ((UnityEngine.Component)this).animation.Play(str2);
-            ((UnityEngine.Component)this).animation.wrapMode = WrapMode.Once;
+            this.animation.Play(str2);
+            this.animation.wrapMode = WrapMode.Once;
         }
     }
     /// <summary>
@@ -171,11 +171,11 @@ public class sctBeeInstance : MonoBehaviour
     public virtual void Collided(Collision collision)
     {
         // A dead bee is past harm: a lasting contact would count its death again.
-        if (((UnityEngine.Object)this).name == "Dead bee")
+        if (this.name == "Dead bee")
         {
             return;
         }
-        string strName = ((UnityEngine.Object)collision.gameObject).name.Substring(0, 4);
+        string strName = collision.gameObject.name.Substring(0, 4);
         if (strName == "Flie")
         {
             // Range(0, 10) gives 0 to 9, so only 9 passes: a 1 in 10 chance per contact, tried
@@ -228,7 +228,7 @@ public class sctBeeInstance : MonoBehaviour
         if (this.pintBehavior == 1)
         {
             // Wandering target anywhere in the 510 by 510 square, 1 to 32 above the ground.
-            this.pvecTarget = new Vector3(UnityEngine.Random.Range(-255f, 255f), (float)0, UnityEngine.Random.Range(-255f, 255f));
+            this.pvecTarget = new Vector3(UnityEngine.Random.Range(-255f, 255f), 0f, UnityEngine.Random.Range(-255f, 255f));
             this.pvecTarget.y = this.FlightHeight(this.pvecTarget) + UnityEngine.Random.Range(1f, 32f);
         }
         else if (this.pintBehavior == 3)
@@ -255,7 +255,7 @@ public class sctBeeInstance : MonoBehaviour
     /// </summary>
     public virtual void MoveByTranslate(Vector3 vecMove)
     {
-        ((UnityEngine.Component)this).transform.Translate(vecMove * Time.deltaTime);
+        this.transform.Translate(vecMove * Time.deltaTime);
     }
     public virtual void OnCollisionEnter(Collision collision)
     {
@@ -271,7 +271,7 @@ public class sctBeeInstance : MonoBehaviour
     public virtual void Flared()
     {
         // As in Collided, a dead bee is past harm.
-        if (((UnityEngine.Object)this).name != "Dead bee")
+        if (this.name != "Dead bee")
         {
             this.pintBehavior = 10;
         }
@@ -281,28 +281,28 @@ public class sctBeeInstance : MonoBehaviour
         Collider colSphere = null;
         // A sphere within 4 units is stung: the bee sticks to it, plays Sting then Die, and takes
         // the sphere down with it.
-        Collider[] colliders = Physics.OverlapSphere(((UnityEngine.Component)this).transform.position, 4f);
+        Collider[] colliders = Physics.OverlapSphere(this.transform.position, 4f);
         for (int i = 0; i < colliders.Length; i++)
         {
-            if (((UnityEngine.Object)((UnityEngine.Component)colliders[i]).gameObject).name == "Sphere")
+            if (colliders[i].gameObject.name == "Sphere")
             {
                 colSphere = colliders[i];
-                ((UnityEngine.Component)this).transform.LookAt(((UnityEngine.Component)colSphere).transform.position);
-                ((UnityEngine.Component)this).transform.parent = ((UnityEngine.Component)colSphere).transform;
-                ((UnityEngine.Component)this).transform.localPosition = Vector3.zero;
+                this.transform.LookAt(colSphere.transform.position);
+                this.transform.parent = colSphere.transform;
+                this.transform.localPosition = Vector3.zero;
                 // Pitch is turned a further 90 degrees after LookAt so the bee points its sting at
                 // the sphere.
-                float fltPitch = ((UnityEngine.Component)this).transform.eulerAngles.x + 90f;
-                Vector3 vecAngles = ((UnityEngine.Component)this).transform.eulerAngles;
+                float fltPitch = this.transform.eulerAngles.x + 90f;
+                Vector3 vecAngles = this.transform.eulerAngles;
                 vecAngles.x = fltPitch;
-                ((UnityEngine.Component)this).transform.eulerAngles = vecAngles;
+                this.transform.eulerAngles = vecAngles;
                 this.StartCoroutine_Auto(this.Animate("Sting", 1, "Die"));
-                ((UnityEngine.Object)this).name = "Dead bee";
+                this.name = "Dead bee";
                 if (sctFight.sintNuisanceCount > 0)
                 {
                     sctFight.sintNuisanceCount--;
                 }
-                ((UnityEngine.Component)colSphere).SendMessage("DeadSuddenly", 0, SendMessageOptions.DontRequireReceiver);
+                colSphere.SendMessage("DeadSuddenly", 0, SendMessageOptions.DontRequireReceiver);
                 // Stops the search after the first sphere; behaviour 30 keeps the bee glued to the
                 // sphere until it falls below -1000.
                 this.pintBehavior = 30;
@@ -313,8 +313,8 @@ public class sctBeeInstance : MonoBehaviour
     public virtual void TurnTowardTarget(Vector3 vecTarget)
     {
         // Slerp by deltaTime times the rate gives a gradual turn, not a snap.
-        Quaternion quaTarget = Quaternion.LookRotation(vecTarget - ((UnityEngine.Component)this).transform.position);
-        ((UnityEngine.Component)this).transform.rotation = Quaternion.Slerp(((UnityEngine.Component)this).transform.rotation, quaTarget, Time.deltaTime * this.pfltRotateSpeed);
+        Quaternion quaTarget = Quaternion.LookRotation(vecTarget - this.transform.position);
+        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, quaTarget, Time.deltaTime * this.pfltRotateSpeed);
     }
     public virtual void Update()
     {
@@ -324,7 +324,7 @@ public class sctBeeInstance : MonoBehaviour
         // the hive's moves, 10/11 dying, 20/21 recalled, 30 stuck to a sphere.
         Vector3 vecForward = Vector3.forward * this.pfltSpeed;
         this.pvecFlier = sctFly.svecXYZ;
-        this.pfltFlierDistance = Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecFlier);
+        this.pfltFlierDistance = Vector3.Distance(this.transform.position, this.pvecFlier);
         if (this.pintBehavior == 1)
         {
             if (this.pfltSpeed != 10f)
@@ -339,24 +339,24 @@ public class sctBeeInstance : MonoBehaviour
             }
             this.TurnTowardTarget(this.pvecTarget);
             this.MoveByTranslate(vecForward);
-            fltHeight = this.FlightHeight(((UnityEngine.Component)this).transform.position);
+            fltHeight = this.FlightHeight(this.transform.position);
             // Below the 2-unit floor the bee is lifted at its own speed rather than snapped up.
             if (!(fltHeight >= 2f))
             {
-                Vector3 vecPosition = ((UnityEngine.Component)this).transform.position;
+                Vector3 vecPosition = this.transform.position;
                 vecPosition.y = vecPosition.y + this.pfltSpeed * Time.deltaTime;
-                ((UnityEngine.Component)this).transform.position = vecPosition;
+                this.transform.position = vecPosition;
             }
-            if (!(Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecTarget) >= 4f))
+            if (!(Vector3.Distance(this.transform.position, this.pvecTarget) >= 4f))
             {
                 this.FlowerFind();
             }
             // An unmoved position means the bee is stuck, so it picks a new waypoint.
-            if (((UnityEngine.Component)this).transform.position == this.pvecPrevious)
+            if (this.transform.position == this.pvecPrevious)
             {
                 this.FlowerFind();
             }
-            this.pvecPrevious = ((UnityEngine.Component)this).transform.position;
+            this.pvecPrevious = this.transform.position;
             this.SphereNearby();
             // Any hive damage turns wanderers into hive guards.
             if (sctHive.sintLifetime > 0)
@@ -380,12 +380,12 @@ public class sctBeeInstance : MonoBehaviour
                 }
                 this.TurnTowardTarget(this.pvecFlier);
                 this.MoveByTranslate(vecForward);
-                fltHeight = this.FlightHeight(((UnityEngine.Component)this).transform.position);
+                fltHeight = this.FlightHeight(this.transform.position);
                 if (!(fltHeight >= 2f))
                 {
-                    Vector3 vecPosition = ((UnityEngine.Component)this).transform.position;
+                    Vector3 vecPosition = this.transform.position;
                     vecPosition.y = vecPosition.y + this.pfltSpeed * Time.deltaTime;
-                    ((UnityEngine.Component)this).transform.position = vecPosition;
+                    this.transform.position = vecPosition;
                 }
                 // Heavy hive damage ends the chase; light damage sends a bee that was wandering to
                 // guard and widens its find and lose ranges by 16, while a guard keeps chasing.
@@ -415,14 +415,14 @@ public class sctBeeInstance : MonoBehaviour
                     }
                     this.TurnTowardTarget(this.pvecTarget);
                     this.MoveByTranslate(vecForward);
-                    fltHeight = this.FlightHeight(((UnityEngine.Component)this).transform.position);
+                    fltHeight = this.FlightHeight(this.transform.position);
                     if (!(fltHeight >= 2f))
                     {
-                        Vector3 vecPosition = ((UnityEngine.Component)this).transform.position;
+                        Vector3 vecPosition = this.transform.position;
                         vecPosition.y = vecPosition.y + this.pfltSpeed * Time.deltaTime;
-                        ((UnityEngine.Component)this).transform.position = vecPosition;
+                        this.transform.position = vecPosition;
                     }
-                    if (!(Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecTarget) >= 4f))
+                    if (!(Vector3.Distance(this.transform.position, this.pvecTarget) >= 4f))
                     {
                         this.FlowerFind();
                     }
@@ -438,7 +438,7 @@ public class sctBeeInstance : MonoBehaviour
                     {
                         // Bees within 96 of the falling hive die with it; the others move on to
                         // behaviour 5.
-                        if (!(Vector3.Distance(sctHive.svecPosition, ((UnityEngine.Component)this).transform.position) >= 96f))
+                        if (!(Vector3.Distance(sctHive.svecPosition, this.transform.position) >= 96f))
                         {
                             this.pintBehavior = 10;
                         }
@@ -471,7 +471,7 @@ public class sctBeeInstance : MonoBehaviour
                             }
                             this.TurnTowardTarget(this.pvecTarget);
                             this.MoveByTranslate(vecForward);
-                            if (!(Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecTarget) >= 4f))
+                            if (!(Vector3.Distance(this.transform.position, this.pvecTarget) >= 4f))
                             {
                                 this.FlowerFind();
                             }
@@ -482,15 +482,15 @@ public class sctBeeInstance : MonoBehaviour
                             // bee moves to 11.
                             if (this.pintBehavior == 10)
                             {
-                                ((UnityEngine.Object)this).name = "Dead bee";
+                                this.name = "Dead bee";
                                 if (sctFight.sintNuisanceCount > 0)
                                 {
                                     sctFight.sintNuisanceCount--;
                                 }
-                                ((UnityEngine.Component)this).rigidbody.useGravity = true;
-                                ((UnityEngine.Component)this).rigidbody.velocity = Vector3.forward * this.pfltSpeed;
-                                ((UnityEngine.Component)this).rigidbody.drag = 0.5f;
-                                ((UnityEngine.Component)this).rigidbody.angularDrag = 0.25f;
+                                this.rigidbody.useGravity = true;
+                                this.rigidbody.velocity = Vector3.forward * this.pfltSpeed;
+                                this.rigidbody.drag = 0.5f;
+                                this.rigidbody.angularDrag = 0.25f;
                                 this.StartCoroutine_Auto(this.Animate("Die", 1, string.Empty));
                                 this.pintBehavior++;
                             }
@@ -500,9 +500,9 @@ public class sctBeeInstance : MonoBehaviour
                                 {
                                     // Destroyed only once below y = 0 and more than 512 from the
                                     // craft, so the fall stays visible nearby.
-                                    if (!(((UnityEngine.Component)this).transform.position.y >= 0) && !(this.pfltFlierDistance <= 512f))
+                                    if (!(this.transform.position.y >= 0) && !(this.pfltFlierDistance <= 512f))
                                     {
-                                        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                                        UnityEngine.Object.Destroy(this.gameObject);
                                     }
                                 }
                                 else
@@ -515,7 +515,7 @@ public class sctBeeInstance : MonoBehaviour
                                         {
                                             // A beam from y -1000 to 1000 marks where the bee
                                             // vanished.
-                                            Vector3 vecTop = ((UnityEngine.Component)this).transform.position;
+                                            Vector3 vecTop = this.transform.position;
                                             vecTop.y = 1000f;
                                             Vector3 vecBottom = vecTop;
                                             vecBottom.y = -1000f;
@@ -525,17 +525,17 @@ public class sctBeeInstance : MonoBehaviour
                                             {
                                                 sctFight.sintNuisanceCount--;
                                             }
-                                            Vector3 vecPosition = ((UnityEngine.Component)this).transform.position;
+                                            Vector3 vecPosition = this.transform.position;
                                             // The bee drops 2000 out of sight and the beam is
                                             // cleared half a second later in behaviour 21.
                                             vecPosition.y = vecPosition.y - 2000f;
-                                            ((UnityEngine.Component)this).transform.position = vecPosition;
+                                            this.transform.position = vecPosition;
                                             this.pfltWaitTime = Time.time;
                                             this.pintBehavior++;
                                         }
                                         this.TurnTowardTarget(this.pvecTarget);
                                         this.MoveByTranslate(vecForward);
-                                        if (!(Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecTarget) >= 4f))
+                                        if (!(Vector3.Distance(this.transform.position, this.pvecTarget) >= 4f))
                                         {
                                             this.FlowerFind();
                                         }
@@ -546,19 +546,19 @@ public class sctBeeInstance : MonoBehaviour
                                         {
                                             if (!(Time.time - this.pfltWaitTime <= 0.5f))
                                             {
-                                                this.lineRenderer.SetPosition(1, ((UnityEngine.Component)this).transform.position);
-                                                this.lineRenderer.SetPosition(0, ((UnityEngine.Component)this).transform.position);
-                                                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                                                this.lineRenderer.SetPosition(1, this.transform.position);
+                                                this.lineRenderer.SetPosition(0, this.transform.position);
+                                                UnityEngine.Object.Destroy(this.gameObject);
                                             }
                                         }
                                         else
                                         {
                                             if (this.pintBehavior == 30)
                                             {
-                                                ((UnityEngine.Component)this).transform.localPosition = Vector3.zero;
-                                                if (!(((UnityEngine.Component)this).transform.position.y >= -1000f))
+                                                this.transform.localPosition = Vector3.zero;
+                                                if (!(this.transform.position.y >= -1000f))
                                                 {
-                                                    UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                                                    UnityEngine.Object.Destroy(this.gameObject);
                                                 }
                                             }
                                         }

@@ -17,8 +17,8 @@ public class sctBurn : MonoBehaviour
         if (!pbooFlared)
         {
             pbooFlared = true;
-            UnityEngine.Object.Instantiate((UnityEngine.Object)pgobFlames, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-            ((AudioSource)((UnityEngine.Component)this).GetComponent(typeof(AudioSource))).Play();
+            UnityEngine.Object.Instantiate(pgobFlames, this.transform.position, this.transform.rotation);
+            ((AudioSource)this.GetComponent(typeof(AudioSource))).Play();
         }
     }
 }

@@ -25,7 +25,7 @@ public class sctFireball : MonoBehaviour
     }
     public virtual void OnCollisionEnter()
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
     public void Update()
     {
@@ -34,22 +34,22 @@ public class sctFireball : MonoBehaviour
         if (!(this.pfltFlightTime >= 0))
         {
             // The change to physics happens only once, while the body is still kinematic.
-            if (((UnityEngine.Component)this).rigidbody.isKinematic)
+            if (this.rigidbody.isKinematic)
             {
-                ((UnityEngine.Component)this).rigidbody.isKinematic = false;
-                ((UnityEngine.Component)this).rigidbody.velocity = ((UnityEngine.Component)this).transform.forward * (this.pfltFireballSpeed + this.pfltFireballSpeedAdd);
+                this.rigidbody.isKinematic = false;
+                this.rigidbody.velocity = this.transform.forward * (this.pfltFireballSpeed + this.pfltFireballSpeedAdd);
             }
             if (!(this.pfltFlightTime >= -5f))
             {
-                UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+                UnityEngine.Object.Destroy(this.gameObject);
             }
         }
         else
         {
             // Homing speed rises by 1 per second, from 6.6 plus the added speed.
             this.pfltFireballSpeed += Time.deltaTime;
-            ((UnityEngine.Component)this).transform.LookAt(vecFlier);
-            ((UnityEngine.Component)this).transform.position = Vector3.MoveTowards(((UnityEngine.Component)this).transform.position, vecFlier, (this.pfltFireballSpeed + this.pfltFireballSpeedAdd) * Time.deltaTime);
+            this.transform.LookAt(vecFlier);
+            this.transform.position = Vector3.MoveTowards(this.transform.position, vecFlier, (this.pfltFireballSpeed + this.pfltFireballSpeedAdd) * Time.deltaTime);
         }
     }
 }

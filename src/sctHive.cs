@@ -59,14 +59,14 @@ public class sctHive : MonoBehaviour
     }
     public virtual void Awake()
     {
-        sctHive.svecPosition = ((UnityEngine.Component)this).transform.position;
-        this.pausAudio = (AudioSource)((UnityEngine.Component)this).GetComponent(typeof(AudioSource));
+        sctHive.svecPosition = this.transform.position;
+        this.pausAudio = (AudioSource)this.GetComponent(typeof(AudioSource));
         sctHive.sintLifetime = 0;
     }
     public virtual void Start()
     {
         this.pgobBuzzer = GameObject.Find("Buzzer");
-        this.pgobBuzzer.transform.position = ((UnityEngine.Component)this).transform.position;
+        this.pgobBuzzer.transform.position = this.transform.position;
     }
     /// <summary>
     /// Every second hit adds a flame stage; the sixth drops the hive and starts a 130-second
@@ -79,8 +79,8 @@ public class sctHive : MonoBehaviour
         switch (sctHive.sintLifetime)
         {
             case 2:
-                this.pgobFlare1 = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.pgobSmallFlames, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-                this.pgobFlare1.transform.parent = ((UnityEngine.Component)this).transform;
+                this.pgobFlare1 = (GameObject)UnityEngine.Object.Instantiate(this.pgobSmallFlames, this.transform.position, this.transform.rotation);
+                this.pgobFlare1.transform.parent = this.transform;
                 this.pgobFlare1.transform.localPosition = Vector3.zero;
                 this.pgobFlare1.particleEmitter.maxSize = fltFlameSize;
                 this.pgobFlare1.particleEmitter.emit = true;
@@ -89,21 +89,21 @@ public class sctHive : MonoBehaviour
                 // Relies on case 2 having made pgobFlare1, which holds because sintLifetime only
                 // goes up by one.
                 this.pgobFlare1.particleEmitter.emit = false;
-                this.pgobFlare2 = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.pgobSmallFlames, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-                this.pgobFlare2.transform.parent = ((UnityEngine.Component)this).transform;
+                this.pgobFlare2 = (GameObject)UnityEngine.Object.Instantiate(this.pgobSmallFlames, this.transform.position, this.transform.rotation);
+                this.pgobFlare2.transform.parent = this.transform;
                 this.pgobFlare2.transform.localPosition = Vector3.zero;
                 this.pgobFlare2.particleEmitter.maxSize = fltFlameSize;
                 this.pgobFlare2.particleEmitter.emit = true;
                 break;
             case 6:
-                this.pgobFlare3 = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.pgobLargeFlames, ((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.rotation);
-                this.pgobFlare3.transform.parent = ((UnityEngine.Component)this).transform;
+                this.pgobFlare3 = (GameObject)UnityEngine.Object.Instantiate(this.pgobLargeFlames, this.transform.position, this.transform.rotation);
+                this.pgobFlare3.transform.parent = this.transform;
                 this.pgobFlare3.transform.localPosition = Vector3.zero;
                 this.pgobFlare3.particleEmitter.maxSize = fltFlameSize * 2f;
                 this.pgobFlare3.particleEmitter.emit = true;
                 this.pausAudio.Stop();
-                ((UnityEngine.Component)this).rigidbody.isKinematic = false;
-                ((UnityEngine.Component)this).rigidbody.useGravity = true;
+                this.rigidbody.isKinematic = false;
+                this.rigidbody.useGravity = true;
                 this.pfltDirectTime = 130f;
                 break;
         }
@@ -123,10 +123,10 @@ public class sctHive : MonoBehaviour
         Collider[] colliders = Physics.OverlapSphere(this.pvecFlier, fltRadius);
         for (int i = 0; i < colliders.Length; i++)
         {
-            if (((UnityEngine.Object)((UnityEngine.Component)colliders[i]).gameObject).name.Substring(0, 3) == "Bee")
+            if (colliders[i].gameObject.name.Substring(0, 3) == "Bee")
             {
                 colBee = colliders[i];
-                vecBee = ((UnityEngine.Component)colBee).gameObject.transform.position;
+                vecBee = colBee.gameObject.transform.position;
                 fltDistance = Vector3.Distance(this.pvecFlier, vecBee);
                 if (!(fltDistance >= fltNearest))
                 {
@@ -148,7 +148,7 @@ public class sctHive : MonoBehaviour
     }
     public virtual void OnCollisionEnter(Collision collision)
     {
-        string strName = ((UnityEngine.Object)collision.gameObject).name.Substring(0, 4);
+        string strName = collision.gameObject.name.Substring(0, 4);
         // While the countdown is above zero, contacts other than the terrain are ignored.
         if (!(this.pfltDirectTime <= 0) && strName != "Terr")
         {
@@ -171,7 +171,7 @@ public class sctHive : MonoBehaviour
     {
         float fltOffset = 256f;
         this.pvecFlier = sctFly.svecXYZ;
-        this.pfltFlierDistance = Vector3.Distance(((UnityEngine.Component)this).transform.position, this.pvecFlier);
+        this.pfltFlierDistance = Vector3.Distance(this.transform.position, this.pvecFlier);
         if (this.pfltDirectTime == -999.9f)
         {
             return;
@@ -206,7 +206,7 @@ public class sctHive : MonoBehaviour
                         sctHive.svecPosition.x = sctHive.svecPosition.x + fltOffset * 10f;
                         sctHive.svecPosition.z = sctHive.svecPosition.z + fltOffset * 10f;
                         this.pausAudio.clip = (AudioClip)Resources.Load("Audio/Bees");
-                        this.pausAudio.maxDistance = (float)16384;
+                        this.pausAudio.maxDistance = 16384f;
                         this.pausAudio.pitch = 0.9f;
                         this.pausAudio.Play();
                         this.pausAudio.loop = false;
@@ -236,9 +236,9 @@ public class sctHive : MonoBehaviour
         {
             // Volume fades by 1 every 60 seconds.
             this.pausAudio.volume = this.pausAudio.volume - Time.deltaTime / 60f;
-            if (Mathf.Approximately(this.pausAudio.volume, (float)0))
+            if (Mathf.Approximately(this.pausAudio.volume, 0f))
             {
-                this.pausAudio.volume = (float)0;
+                this.pausAudio.volume = 0f;
             }
         }
     }

@@ -30,8 +30,8 @@ public class sctSphere : MonoBehaviour
             // Spheres start at x = z = 0 between 1000 and 10000 high, kinematic until their
             // instance script releases them.
             GameObject gobSphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-            gobSphere.transform.position = new Vector3((float)0, UnityEngine.Random.Range(1000f, 10000f), (float)0);
-            ((UnityEngine.Object)gobSphere).name = "Sphere";
+            gobSphere.transform.position = new Vector3(0f, UnityEngine.Random.Range(1000f, 10000f), 0f);
+            gobSphere.name = "Sphere";
             gobSphere.transform.localScale = new Vector3(2f, 2f, 2f);
             string strTexture = "Texture/tex";
             // Range(0, 6) gives 0 to 5, so each of the six textures can be chosen.
@@ -60,15 +60,15 @@ public class sctSphere : MonoBehaviour
             gobSphere.renderer.material.mainTexture = (Texture)Resources.Load(strTexture);
             // Each component is added only if it is absent, so a prefab that already has one keeps
             // its own settings.
-            if ((UnityEngine.Object)(CharacterController)gobSphere.GetComponent(typeof(CharacterController)) == (UnityEngine.Object)null)
+            if (gobSphere.GetComponent(typeof(CharacterController)) == null)
             {
                 gobSphere.AddComponent(typeof(CharacterController));
             }
-            if ((UnityEngine.Object)(AudioSource)gobSphere.GetComponent(typeof(AudioSource)) == (UnityEngine.Object)null)
+            if (gobSphere.GetComponent(typeof(AudioSource)) == null)
             {
                 gobSphere.AddComponent(typeof(AudioSource));
             }
-            if ((UnityEngine.Object)(Rigidbody)gobSphere.GetComponent(typeof(Rigidbody)) == (UnityEngine.Object)null)
+            if (gobSphere.GetComponent(typeof(Rigidbody)) == null)
             {
                 gobSphere.AddComponent(typeof(Rigidbody));
                 gobSphere.rigidbody.useGravity = true;
@@ -76,12 +76,12 @@ public class sctSphere : MonoBehaviour
                 // that is cleared.
                 gobSphere.rigidbody.isKinematic = true;
             }
-            if ((UnityEngine.Object)(SphereCollider)gobSphere.GetComponent(typeof(SphereCollider)) == (UnityEngine.Object)null)
+            if (gobSphere.GetComponent(typeof(SphereCollider)) == null)
             {
                 gobSphere.AddComponent(typeof(SphereCollider));
             }
             // The bees find spheres by the exact name "Sphere" set above.
-            if ((UnityEngine.Object)gobSphere.GetComponent("sctSphereInstance") == (UnityEngine.Object)null)
+            if (gobSphere.GetComponent("sctSphereInstance") == null)
             {
                 gobSphere.AddComponent("sctSphereInstance");
             }
@@ -89,7 +89,7 @@ public class sctSphere : MonoBehaviour
             ausSphere.rolloffMode = AudioRolloffMode.Linear;
             ausSphere.clip = this.pclpExplode;
             ausSphere.volume = 4f;
-            ausSphere.dopplerLevel = (float)0;
+            ausSphere.dopplerLevel = 0f;
             sctSphereInstance sctInstance = null;
             sctInstance = (sctSphereInstance)gobSphere.GetComponent("sctSphereInstance");
             sctInstance.pgobFireball = this.pgobFireball;
@@ -100,6 +100,6 @@ public class sctSphere : MonoBehaviour
         // Adds to the shared enemy count once; the spawner then removes itself and leaves its
         // GameObject in place.
         sctFight.sintEnemyCount += this.pintSphereCount;
-        UnityEngine.Object.Destroy((UnityEngine.Object)this);
+        UnityEngine.Object.Destroy(this);
     }
 }

@@ -44,7 +44,7 @@ public class sctSphereInstance : MonoBehaviour
         if (this.pfltFireTime <= 0 && Vector3.Distance(this.transform.position, vecFlier) <= this.pfltFireRange)
         {
             this.pfltFireTime = this.pfltFireInterval;
-            UnityEngine.Object.Instantiate((UnityEngine.Object)this.pgobFireball, this.transform.position, this.transform.rotation);
+            UnityEngine.Object.Instantiate(this.pgobFireball, this.transform.position, this.transform.rotation);
         }
     }
     /// <summary>
@@ -59,7 +59,7 @@ public class sctSphereInstance : MonoBehaviour
         }
         this.pbooDead = true;
         ((AudioSource)this.GetComponent(typeof(AudioSource))).Play();
-        UnityEngine.Object.Instantiate((UnityEngine.Object)this.pgobSmallExplosion, this.transform.position, this.transform.rotation);
+        UnityEngine.Object.Instantiate(this.pgobSmallExplosion, this.transform.position, this.transform.rotation);
         this.Attach(this.pgobSmallFlames);
         this.Attach(this.pgobSmokeTrail);
         this.rigidbody.isKinematic = false;
@@ -70,7 +70,7 @@ public class sctSphereInstance : MonoBehaviour
     }
     private void Attach(GameObject gobEffect)
     {
-        GameObject gobChild = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)gobEffect, this.transform.position, this.transform.rotation);
+        GameObject gobChild = (GameObject)UnityEngine.Object.Instantiate(gobEffect, this.transform.position, this.transform.rotation);
         gobChild.transform.parent = this.transform;
         gobChild.transform.localPosition = Vector3.zero;
         gobChild.particleEmitter.emit = true;
