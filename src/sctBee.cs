@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -30,8 +29,8 @@ public class sctBee : MonoBehaviour
             // Prefixing "00" and keeping the last three characters zero-pads the index, e.g. 7
             // gives "007" and 42 gives "042", so names run "Bee0000", "Bee0042"; sctBeeInstance
             // reads these three digits back at positions 4 to 6.
-            strNumber = (string)RuntimeServices.op_Addition("00", (System.Object)intBee);
-            gobBee.name = (string)RuntimeServices.op_Addition("Bee0", strNumber.Substring(Extensions.get_length(strNumber) - 3));
+            strNumber = "00" + intBee;
+            gobBee.name = "Bee0" + strNumber.Substring(strNumber.Length - 3);
             if (gobBee.GetComponent(typeof(sctBeeInstance)) == null)
             {
                 gobBee.AddComponent("sctBeeInstance");

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -84,12 +83,12 @@ public class sctBeeInstance : MonoBehaviour
                 }
                 else
                 {
-                    strID = (string)RuntimeServices.op_Addition(strID, (string)RuntimeServices.op_Addition(strTens, strUnits));
+                    strID = strID + strTens + strUnits;
                 }
             }
             else
             {
-                strID = (string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition(strHundreds, strTens), strUnits);
+                strID = strHundreds + strTens + strUnits;
             }
             // IDs run from 0 up; the hive later calls bees away one per second by matching
             // sintLifetime - 100 against this value.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class sctSphere : MonoBehaviour
@@ -39,22 +38,22 @@ public class sctSphere : MonoBehaviour
             switch (intColour)
             {
                 case 0:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "B");
+                    strTexture = strTexture + "B";
                     break;
                 case 1:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "C");
+                    strTexture = strTexture + "C";
                     break;
                 case 2:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "G");
+                    strTexture = strTexture + "G";
                     break;
                 case 3:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "GD");
+                    strTexture = strTexture + "GD";
                     break;
                 case 4:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "R");
+                    strTexture = strTexture + "R";
                     break;
                 case 5:
-                    strTexture = (string)RuntimeServices.op_Addition(strTexture, "Y");
+                    strTexture = strTexture + "Y";
                     break;
             }
             gobSphere.renderer.material.mainTexture = (Texture)Resources.Load(strTexture);

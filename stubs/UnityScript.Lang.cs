@@ -4,14 +4,6 @@ using System.Globalization;
 
 namespace UnityScript.Lang
 {
-    public static class Extensions
-    {
-        public static int get_length(string self)
-        {
-            return self.Length;
-        }
-    }
-
     public static class UnityBuiltins
     {
         /// <summary>Throws on a string that is not a whole number.</summary>
